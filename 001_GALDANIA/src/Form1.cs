@@ -83,7 +83,7 @@ namespace GALDANIA
             // longer line up with the background.
             SetProcessDPIAware();
             // UpdateUI is also called from worker threads (SearchDFU, the progress loops, the
-            // one-second delay threads and native callbacks), and it touches controls directly.
+            // one-second delay threads and native callbacks), which hand it to the window's thread.
             Control.CheckForIllegalCrossThreadCalls = false;//允许窗体跨线程访问
             // Image paths are built from the current working directory, not the executable's
             // folder. The tool must be started with the folder that holds "res" as its working
@@ -228,6 +228,12 @@ namespace GALDANIA
         /// </summary>
         private void DisConnectVALREVIODevice()
         {
+            if (InvokeRequired)
+            {
+                if (!IsDisposed)
+                    Invoke(new Action(DisConnectVALREVIODevice));
+                return;
+            }
             // SetUpdating clears this flag. A disconnect that arrives while the device switches to
             // update mode therefore leaves the updating screen in place.
             if (GlobalManagercs.needRefrushDevice)
@@ -247,6 +253,15 @@ namespace GALDANIA
         /// </summary>
         private void UpdateUI(ProcessState state)
         {
+            // Worker threads and native callbacks call this too. Mono's Windows Forms is not safe
+            // to change from them, so the change is made on the window's own thread, while there
+            // is one.
+            if (InvokeRequired)
+            {
+                if (!IsDisposed)
+                    Invoke(new Action<ProcessState>(UpdateUI), state);
+                return;
+            }
             log.writelog("valrevio update process:" + state);
             HideALL();
             switch (state)
@@ -813,7 +828,7 @@ namespace GALDANIA
                         devices_message.Location = cn.controllerupdatesuc_point;
                         now_version_label.Text = cn.VersionLabelText;
                         now_version_label.Location = cn.VersionLabelText_point;
-                        now_version_label.Text += GlobalManagercs.T2PRO_late_hmd.ToString("#0.0");
+                        now_version_label.Text += GlobalManagercs.T2PRO_late_controller.ToString("#0.0");
                         version_notes_label.Text = cn.versionNotesText;
                         version_notes_label.Location = cn.versionNotesText_point;
                     }
@@ -1658,7 +1673,7 @@ namespace GALDANIA
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_BASE);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
                             if (!issecond)
                             {
                                 updateFilter = new Thread(new ThreadStart(UpdateFilter));

@@ -117,6 +117,17 @@ namespace GALDANIA
         ReadDfuFileFail = 9
     }
 
+    /// <summary>
+    /// The device types as the native library numbers them, left controller before right.
+    /// </summary>
+    public enum ValrevioDeviceTypeID
+    {
+        ID_DEVICE_HMD = 1,
+        ID_DEVICE_HAND_LEFT = 2,
+        ID_DEVICE_HAND_RIGHT = 3,
+        ID_BASE_TYPE = 4
+    }
+
     public enum ProcessState
     {
         HomePage,//首页

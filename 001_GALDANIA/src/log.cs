@@ -12,14 +12,11 @@ namespace GALDANIA
         static object locker = new object();
         private static string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/OBTAVEX/FirmwareUpdatelog.txt";
 
-        /// <summary>
-        /// The OBTAVEX folder must already exist, since File.Create does not create missing
-        /// directories.
-        /// </summary>
         public static void writelog(string classname)//写日志文件方法
         {
             lock (locker)
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 if (!File.Exists(path))
                 {
                     using (FileStream fileStream = File.Create(path)) { }   //检查此文件是否存在或是否创建

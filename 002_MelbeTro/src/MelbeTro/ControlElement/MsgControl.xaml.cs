@@ -126,7 +126,7 @@ namespace MelbeTro.ControlElement
             }
 
             //打开详情页
-            TheApp.TheMainWindow.NavitgateToMsgDetailPage("http://hao123.com");
+            TheApp.TheMainWindow.NavitgateToMsgDetailPage(saveMsgDetail.MoreLink);
         }
         #endregion
 

@@ -102,8 +102,7 @@ namespace MelbeTro.CoreFiles
         }
 
         /// <summary>
-        /// Nothing happens if the file is missing or the path lacks ".exe". The path is saved only
-        /// while the settings page exists. Otherwise it is changed in memory only.
+        /// Nothing happens if the file is missing or the path lacks ".exe".
         /// </summary>
         public void SetRiftCatPath( string strPath )
         {
@@ -112,10 +111,10 @@ namespace MelbeTro.CoreFiles
                 if( strPath.Contains(".exe") )
                 {
                     SettingData.strRiftcatpath = strPath;
+                    SaveConfigFile();
                     if( TheApp.TheSettingPage != null ) 
                     {
                         TheApp.TheSettingPage.SetRiftCatPath(strPath);
-                        SaveConfigFile();
                     }
                 }
             }

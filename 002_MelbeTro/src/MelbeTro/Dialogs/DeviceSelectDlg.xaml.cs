@@ -18,6 +18,7 @@ namespace MelbeTro.Dialogs
             // The back button starts hidden and appears only after showTurnBackBtn is called.
             GoBackBtn.Visibility = Visibility.Collapsed;
             ShowInTaskbar = false;
+            navigateToDevTypePage();
         }
 
         /// <summary>

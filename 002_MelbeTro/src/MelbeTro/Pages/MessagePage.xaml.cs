@@ -158,8 +158,12 @@ namespace MelbeTro.Pages
             UpdateMsgList();
         }
 
+        /// <summary>
+        /// Newest first: the larger MessageID, the server's message number, comes first.
+        /// </summary>
         public void SortmsgList()
         {
+            MsgList.Sort((a, b) => long.Parse(b.MessageID).CompareTo(long.Parse(a.MessageID)));
         }
 
         /// <summary>
@@ -386,7 +390,7 @@ namespace MelbeTro.Pages
             }
             foreach (ValrevioMsgDetail item in MsgList)
             {
-                item.bRead = false;
+                item.bRead = true;
             }
             SaveMsgListData();
         }
