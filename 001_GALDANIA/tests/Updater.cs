@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -45,9 +44,9 @@ namespace GALDANIA.Tests
             thread = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, new object[] { new[] { language } }));
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            WaitFor(() => Application.OpenForms.OfType<Form1>().Any(f => f.IsHandleCreated && !closed.Contains(f)));
-            Form = Application.OpenForms.OfType<Form1>().First(f => !closed.Contains(f));
-            WaitFor(() => Visible("home_btn"));
+            WaitFor(() => Application.OpenForms.Count == 1);
+            Form = (Form1)Application.OpenForms[0];
+            WaitFor(() => Form.IsHandleCreated && Visible("home_btn"));
             Language = (Language)typeof(Form1).GetField("cn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
         }
 

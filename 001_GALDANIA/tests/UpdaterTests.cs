@@ -82,6 +82,7 @@ namespace GALDANIA.Tests
                 updater.Click("update_start");
                 Updater.WaitFor(() => updater.Text("devices_message") == updater.Language.basestationupdatesuc);
                 Assert.Equal(updater.Language.VersionLabelText + "2.0", updater.Text("now_version_label"));
+                Assert.Contains("ST T2PRO hid->dfu update file:" + GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_BASE, Updater.LogText());
 
                 updater.Click("update_finish");
                 Assert.True(updater.Visible("back_btn"));
