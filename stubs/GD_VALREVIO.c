@@ -83,6 +83,19 @@ static int read_device(DeviceIDS *ids, char *name)
     return n == 5 ? 1 : -1;
 }
 
+/* What the watch thread has to tell the program. */
+typedef struct { int msg; DeviceTypeCallBack callback; char report[64]; } Delivery;
+
+static void *deliver(void *arg)
+{
+    Delivery *delivery = arg;
+    if (delivery->msg)
+        send_msg(delivery->msg);
+    if (delivery->report[0] && delivery->callback)
+        delivery->callback(delivery->report);
+    return NULL;
+}
+
 static void *watch(void *arg)
 {
     (void)arg;
@@ -124,10 +137,16 @@ static void *watch(void *arg)
         DeviceTypeCallBack callback = name_callback;
         pthread_mutex_unlock(&lock);
 
-        if (msg)
-            send_msg(msg);
-        if (report[0] && callback)
-            callback(report);
+        /* Mono waits at exit for every native thread that has called into the program, and this
+           one never ends: each call goes through a short-lived thread, waited for, in order. */
+        if (msg || (report[0] && callback))
+        {
+            Delivery delivery = { msg, callback, "" };
+            strcpy(delivery.report, report);
+            pthread_t thread;
+            pthread_create(&thread, NULL, deliver, &delivery);
+            pthread_join(thread, NULL);
+        }
         usleep(200000);
     }
     return NULL;

@@ -46,8 +46,10 @@ namespace GALDANIA.Tests
             thread.Start();
             WaitFor(() => Application.OpenForms.Count == 1);
             Form = (Form1)Application.OpenForms[0];
-            WaitFor(() => Form.IsHandleCreated && Visible("home_btn"));
-            Language = (Language)typeof(Form1).GetField("cn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            // Read on the window's thread, cn is set only once Form1_Load has run to its end.
+            FieldInfo cn = typeof(Form1).GetField("cn", BindingFlags.NonPublic | BindingFlags.Instance);
+            WaitFor(() => Form.IsHandleCreated && Read(() => cn.GetValue(Form)) != null);
+            Language = (Language)cn.GetValue(Form);
         }
 
         public static string Log
