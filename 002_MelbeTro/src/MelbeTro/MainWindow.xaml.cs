@@ -119,6 +119,7 @@ namespace MelbeTro
             {
                 this.Show();
                 this.Activate();
+                theMainPage.GainDeviceFocus();
                 miniWnd.Hide();
             }
         }

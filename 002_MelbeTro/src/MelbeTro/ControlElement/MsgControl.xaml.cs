@@ -111,6 +111,16 @@ namespace MelbeTro.ControlElement
         /// <param name="e"></param>
         private void OnLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
+            ShowThisDetail();
+        }
+
+        private void OnShowThisDetail(object sender, RoutedEventArgs e)
+        {
+            ShowThisDetail();
+        }
+
+        void ShowThisDetail()
+        {
             // In check mode a click only selects the item; it neither marks it read nor opens
             // details.
             if (TheApp.TheMsgPage.bCheckMode())
