@@ -104,8 +104,7 @@ static void *watch(void *arg)
         DeviceIDS ids;
         char name[64];
         int found = read_device(&ids, name);
-        int msg = 0;
-        char report[64] = "";
+        Delivery delivery = { 0, NULL, "" };
 
         pthread_mutex_lock(&lock);
         if (found == 1 && !plugged)
@@ -115,13 +114,13 @@ static void *watch(void *arg)
             strcpy(device_name, name);
             update_mode = ids.deviceTypeID == 0;
             if (!update_mode)
-                msg = ConnectHidDevice;
+                delivery.msg = ConnectHidDevice;
         }
         else if (found == 0 && plugged)
         {
             plugged = 0;
             if (!update_mode)
-                msg = DisConnectHidDevice;
+                delivery.msg = DisConnectHidDevice;
             update_mode = 0;
             memset(&device, 0, sizeof device);
         }
@@ -131,18 +130,16 @@ static void *watch(void *arg)
             if (*asked > 0 && now() - *asked >= 0.5)
             {
                 *asked = 0;
-                strcpy(report, device_name);
+                strcpy(delivery.report, device_name);
             }
         }
-        DeviceTypeCallBack callback = name_callback;
+        delivery.callback = name_callback;
         pthread_mutex_unlock(&lock);
 
         /* Mono waits at exit for every native thread that has called into the program, and this
            one never ends: each call goes through a short-lived thread, waited for, in order. */
-        if (msg || (report[0] && callback))
+        if (delivery.msg || (delivery.report[0] && delivery.callback))
         {
-            Delivery delivery = { msg, callback, "" };
-            strcpy(delivery.report, report);
             pthread_t thread;
             pthread_create(&thread, NULL, deliver, &delivery);
             pthread_join(thread, NULL);
