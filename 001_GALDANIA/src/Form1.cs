@@ -57,8 +57,8 @@ namespace GALDANIA
         /// </summary>
         bool issecond = false;
         /// <summary>
-        /// Ends the UpdateFilter and UpdateFilter_2 loops. Set by the finish messages, the timeout
-        /// branch and form close.
+        /// Ends the UpdateFilter and UpdateFilter_2 loops, and on form close the update-mode waits.
+        /// Set by the finish messages, the timeout branch and form close; cleared when a run starts.
         /// </summary>
         bool finish = false;
         /// <summary>
@@ -726,6 +726,10 @@ namespace GALDANIA
             DLLManager.EnterDFU();
             DLLManager.SearchGDDFU();
             DLLManager.SearchSTDFU();
+            // Each run starts its own progress loop, with its own time.
+            issecond = false;
+            finish = false;
+            updateUseTime = 0;
             // The wait runs on its own thread. The UI thread returns here, and the result comes
             // back through MsgFunc or the timeouts.
             searchDFU = new Thread(SearchDFU);
@@ -1073,7 +1077,7 @@ namespace GALDANIA
         /// <summary>
         /// Recovery wait. A worker thread checks enterdfu once a second for up to 5000 ms, which is
         /// five checks. When the device is seen it switches screens and flashes through DFUTYPE_2.
-        /// Otherwise it shows the failure screen.
+        /// Otherwise it shows the failure screen, unless the window was closed.
         /// </summary>
         private void SetRecover()
         {
@@ -1086,11 +1090,14 @@ namespace GALDANIA
             gif.BackColor = Color.Transparent;
             gif.Location = cn.recovering_point;
             gif.Size = cn.recovering_size;
+            issecond = false;
+            finish = false;
+            updateUseTime = 0;
             new Thread(delegate ()
             {
                 float recover_usetime = 0;
                 bool init_sucess = false;
-                while (recover_usetime < 5000)
+                while (recover_usetime < 5000 && !finish)
                 {
                     Thread.Sleep(1000);
                     recover_usetime += 1000;
@@ -1104,8 +1111,8 @@ namespace GALDANIA
                         break;
                     }
                 }
-                // Reached only when none of the five checks saw a device in update mode.
-                if (!init_sucess)
+                // None of the checks saw a device in update mode, and the window is still open.
+                if (!init_sucess && !finish)
                 {
                     UpdateUI(ProcessState.UpdateFail);
                 }
@@ -1348,13 +1355,12 @@ namespace GALDANIA
         #endregion
 
         /// <summary>
-        /// Tells the native side to finish, and sets the flags that the waiting and progress loops
-        /// check so they stop waiting.
+        /// Tells the native side to finish, and sets finish, which the waiting and progress loops
+        /// check so they stop without flashing.
         /// </summary>
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)
         {
             DLLManager.SuccessOver();
-            enterdfu = true;
             finish = true;
         }
         #endregion
@@ -1896,12 +1902,12 @@ namespace GALDANIA
         /// <summary>
         /// Waits for the update-mode callback after EnterDFU, checking every 500 ms. It gives up
         /// after 50000 ms, which is 100 checks, shows the failure screen and tells the native side
-        /// to finish.
+        /// to finish. It stops with nothing done when the window closes.
         /// </summary>
         private void SearchDFU()
         {
             int searchDFU_usetime = 0;
-            while (!enterdfu)
+            while (!enterdfu && !finish)
             {
                 Thread.Sleep(500);
                 searchDFU_usetime += 500;

@@ -49,22 +49,19 @@ namespace GALDANIA
         }
 
         /// <summary>
-        /// Throws if the file is missing or the JSON is invalid. The reader is only closed on the
-        /// success path.
+        /// Throws if the file is missing or the JSON is invalid. The reader is closed either way.
         /// </summary>
         public void ReadConfig()
         {
-            StreamReader reader = File.OpenText(path);
+            using (StreamReader reader = File.OpenText(path))
+            {
+                JObject o = JObject.Parse(reader.ReadToEnd());
 
-            JObject o = JObject.Parse(reader.ReadToEnd());
-
-            // An explicit (int) cast on a key that is absent returns null from the indexer and
-            // then throws. Non-integer values also throw. Both keys are required.
-            setting.language_setting = (int)o["language_setting"];
-            setting.riftcat_setting = (int)o["riftcat_setting"];
-           
-            reader.Close();
-            reader.Dispose();
+                // An explicit (int) cast on a key that is absent returns null from the indexer and
+                // then throws. Non-integer values also throw. Both keys are required.
+                setting.language_setting = (int)o["language_setting"];
+                setting.riftcat_setting = (int)o["riftcat_setting"];
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -160,6 +161,21 @@ namespace GALDANIA.Tests
                 updater.Click("exit_btn");
                 Assert.True(updater.Visible("recover_model"));
             }
+        }
+
+        [Fact]
+        public void ClosingDuringTheRecoveryWaitFlashesNothing()
+        {
+            using (var updater = new Updater())
+            {
+                updater.Click("home_btn");
+                updater.Click("recover_model");
+                updater.Click("recover_sure_btn");
+                updater.Click("hmd_btn");
+                updater.Click("hmd_guid");
+            }
+            Thread.Sleep(1500);
+            Assert.DoesNotContain("find dfu device:", Updater.LogText());
         }
     }
 }
