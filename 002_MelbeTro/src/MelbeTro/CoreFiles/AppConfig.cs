@@ -149,12 +149,13 @@ namespace MelbeTro.CoreFiles
 
         private void LoadConfigFile()
         {
-            FileStream stream = new FileStream(strConfigPath, FileMode.Open, FileAccess.Read);
-            IFormatter formatter = new BinaryFormatter();
-            formatter.Binder = new AppSettingsBinder();
+            using( FileStream stream = new FileStream(strConfigPath, FileMode.Open, FileAccess.Read) )
+            {
+                IFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new AppSettingsBinder();
 
-            SettingData = formatter.Deserialize(stream) as AppSettings;
-            stream.Close();
+                SettingData = formatter.Deserialize(stream) as AppSettings;
+            }
         }
     }
 }

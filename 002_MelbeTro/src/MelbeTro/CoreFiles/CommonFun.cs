@@ -18,20 +18,23 @@ namespace MelbeTro.CoreFiles
             string strMac = "F0F0F0F0"; //获取MAC
 
             //创建ManagementClass对象
-            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-
+            using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
             //通过ManagementClass实例对象获取所有的实例对象，即得到ManagementObjectCollection对象
-            ManagementObjectCollection mocs = mc.GetInstances();
-
-            // Enumeration order decides which adapter wins when several are enabled, so the value
-            // can differ between runs if adapters change.
-            foreach (ManagementObject mo in mocs)
+            using (ManagementObjectCollection mocs = mc.GetInstances())
             {
-                //只获取IP Enabled 为true（即本地网卡（包括有线网卡与无线网卡）且处于可用状态）的物理地址
-                if ((bool)mo["IPEnabled"] == true)
+                // Enumeration order decides which adapter wins when several are enabled, so the value
+                // can differ between runs if adapters change.
+                foreach (ManagementObject mo in mocs)
                 {
-                    strMac = mo["MacAddress"].ToString();
-                    break;
+                    using (mo)
+                    {
+                        //只获取IP Enabled 为true（即本地网卡（包括有线网卡与无线网卡）且处于可用状态）的物理地址
+                        if ((bool)mo["IPEnabled"] == true)
+                        {
+                            strMac = mo["MacAddress"].ToString();
+                            break;
+                        }
+                    }
                 }
             }
 

@@ -34,7 +34,8 @@ namespace MelbeTro.Dialogs
 
         /// <summary>
         /// owner must not be null. The window is shown only while the owner is visible, and it
-        /// follows the owner's moves and visibility changes.
+        /// follows the owner's moves and visibility changes: hidden with the owner, it comes back
+        /// with the owner only if it was showing.
         /// </summary>
         public void SetParentWnd( Window owner )
         {
@@ -49,13 +50,15 @@ namespace MelbeTro.Dialogs
                 this.Show();
             }
 
+            bool bShowWithOwner = true;
             owner.IsVisibleChanged += ( s, dpcEvent ) =>
             {
                 if( !owner.IsVisible )
                 {
+                    bShowWithOwner = this.IsVisible;
                     this.Hide();
                 }
-                else 
+                else if( bShowWithOwner )
                 {
                     // Owner is assigned again before each Show so the window stays above the owner
                     // after it is shown again.
@@ -79,6 +82,8 @@ namespace MelbeTro.Dialogs
 
             // 获取基于屏幕的偏移
             LWnd = _placementTarget.PointToScreen( new Point( 0, 0 ));
+            // PointToScreen gives device pixels; Left and Top take device-independent units.
+            LWnd = PresentationSource.FromVisual(hostWnd).CompositionTarget.TransformFromDevice.Transform(LWnd);
             
             // 根据 大窗口移动
             this.Left = LWnd.X;
