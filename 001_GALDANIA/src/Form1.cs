@@ -1152,9 +1152,10 @@ namespace GALDANIA
             }
             catch (Exception ex)
             {
-                // A failed registration is only logged. The init screen stays up, but no connect
-                // messages will follow.
+                // No connect messages can follow a failed registration or search, so the home
+                // page comes back and Start can be tried again.
                 log.writelog("regist callback fail with error:" + ex.Message);
+                UpdateUI(ProcessState.HomePage);
             }
 
 
