@@ -46,9 +46,10 @@ namespace GALDANIA.Tests
             thread.Start();
             WaitFor(() => Application.OpenForms.Count == 1);
             Form = (Form1)Application.OpenForms[0];
-            // Read on the window's thread, cn is set only once Form1_Load has run to its end.
+            // Mono can run an Invoke while Form1_Load is still placing controls, so this waits for
+            // its last step: the home page's Start button at its full size.
             FieldInfo cn = typeof(Form1).GetField("cn", BindingFlags.NonPublic | BindingFlags.Instance);
-            WaitFor(() => Form.IsHandleCreated && Read(() => cn.GetValue(Form)) != null);
+            WaitFor(() => Form.IsHandleCreated && Read(() => cn.GetValue(Form) is Language config && Control("home_btn").Size == config.init_btn_size));
             Language = (Language)cn.GetValue(Form);
         }
 
