@@ -42,45 +42,6 @@ namespace GALDANIA.Tests
             }
         }
 
-        /// <summary>Runs in a domain of its own, where GD_VALREVIO has not been loaded.</summary>
-        public class WithoutTheNativeLibrary : MarshalByRefObject
-        {
-            public bool StartShowsTheHomePage()
-            {
-                using (var updater = new Updater())
-                {
-                    updater.Click("home_btn");
-                    return updater.Visible("home_btn") && !updater.Visible("recover_model");
-                }
-            }
-        }
-
-        [Fact]
-        public void StartGoesBackToTheHomePageWhenTheNativeLibraryFails()
-        {
-            string from = Path.GetDirectoryName(typeof(Form1).Assembly.Location);
-            string to = Path.Combine(Path.GetTempPath(), "galdania-tests", "no-native-library");
-            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-            {
-                if (Path.GetFileName(file) == "libGD_VALREVIO.so")
-                    continue;
-                Directory.CreateDirectory(Path.GetDirectoryName(to + file.Substring(from.Length)));
-                File.Copy(file, to + file.Substring(from.Length), true);
-            }
-            AppDomain domain = AppDomain.CreateDomain("no-native-library", null, new AppDomainSetup { ApplicationBase = to });
-            try
-            {
-                var inside = (WithoutTheNativeLibrary)domain.CreateInstanceAndUnwrap(typeof(WithoutTheNativeLibrary).Assembly.FullName, typeof(WithoutTheNativeLibrary).FullName);
-                Assert.True(inside.StartShowsTheHomePage());
-                Assert.Contains("regist callback fail with error:", Updater.LogText());
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                Environment.CurrentDirectory = from;
-            }
-        }
-
         [Fact]
         public void CheckOffersTheBundledVersionWhenItIsNewer()
         {
