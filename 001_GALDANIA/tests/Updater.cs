@@ -130,6 +130,16 @@ namespace GALDANIA.Tests
             WaitFor(() => Visible("update_start") || Visible("update_finish"));
         }
 
+        /// <summary>Start, open recovery, confirm, choose the device and start its search.</summary>
+        public void Recover(string device)
+        {
+            Click("home_btn");
+            Click("recover_model");
+            Click("recover_sure_btn");
+            Click(device + "_btn");
+            Click(device + "_guid");
+        }
+
         public void Dispose()
         {
             Unplug();

@@ -149,11 +149,7 @@ namespace GALDANIA.Tests
         {
             using (var updater = new Updater())
             {
-                updater.Click("home_btn");
-                updater.Click("recover_model");
-                updater.Click("recover_sure_btn");
-                updater.Click("hmd_btn");
-                updater.Click("hmd_guid");
+                updater.Recover("hmd");
                 Assert.True(updater.Visible("gif"));
                 Updater.WaitFor(() => updater.Visible("exit_btn"), 10);
                 Assert.Equal(updater.Language.hmdupdatefail2, updater.Text("devices_message"));
@@ -167,13 +163,7 @@ namespace GALDANIA.Tests
         public void ClosingDuringTheRecoveryWaitFlashesNothing()
         {
             using (var updater = new Updater())
-            {
-                updater.Click("home_btn");
-                updater.Click("recover_model");
-                updater.Click("recover_sure_btn");
-                updater.Click("hmd_btn");
-                updater.Click("hmd_guid");
-            }
+                updater.Recover("hmd");
             Thread.Sleep(1500);
             Assert.DoesNotContain("find dfu device:", Updater.LogText());
         }
