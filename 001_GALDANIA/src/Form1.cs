@@ -457,18 +457,18 @@ namespace GALDANIA
             init_usb.Visible = true;
             switch (GlobalManagercs.DeviceIDST.deviceTypeID)
             {
-                case 1:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
                     title.BackgroundImage = cn.hmd_con_title_bmp;
                     title.Location = cn.hmd_con_title_point;
                     title.Size = cn.hmd_con_title_size;
                     break;
-                case 2:
-                case 3:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
                     title.BackgroundImage = cn.controller_con_title_bmp;
                     title.Location = cn.controller_con_title_point;
                     title.Size = cn.controller_con_title_size;
                     break;
-                case 4:
+                case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
                     title.BackgroundImage = cn.basestation_con_title_bmp;
                     title.Location = cn.basestation_con_title_point;
                     title.Size = cn.basestation_con_title_size;
@@ -527,7 +527,7 @@ namespace GALDANIA
             bool showUpdate = ButtonShow(fstr);
             switch (GlobalManagercs.DeviceIDST.deviceTypeID)
             {
-                case 1:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
                     title.BackgroundImage = cn.hmd_check_titile_bmp;
                     title.Location = cn.hmd_check_title_point;
                     title.Size = cn.hmd_check_title_size;
@@ -542,8 +542,8 @@ namespace GALDANIA
                         devices_message.Location = cn.hmdnotupdate_point;
                     }
                     break;
-                case 2:
-                case 3:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
                     title.BackgroundImage = cn.controller_check_titile_bmp;
                     title.Location = cn.controller_check_title_point;
                     title.Size = cn.controller_check_title_size;
@@ -558,7 +558,7 @@ namespace GALDANIA
                         devices_message.Location = cn.controllernotupdate_point;
                     }
                     break;
-                case 4:
+                case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
                     title.BackgroundImage = cn.basestation_check_titile_bmp;
                     title.Location = cn.basestation_check_title_point;
                     title.Size = cn.basestation_check_title_size;
@@ -602,7 +602,7 @@ namespace GALDANIA
                 // 1.0 shows as 2.0.
                 if (GlobalManagercs.DeviceIDST.HardwareVId == 2)
                 {
-                    if (GlobalManagercs.DeviceIDST.deviceTypeID == 1 || GlobalManagercs.DeviceIDST.deviceTypeID == 2 || GlobalManagercs.DeviceIDST.deviceTypeID == 3)
+                    if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HMD || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
                     {
                         // A value of exactly 1.0 or lower is shown unchanged.
                         if (fstr > 1.0)
@@ -623,16 +623,16 @@ namespace GALDANIA
                 }
                 switch (GlobalManagercs.DeviceIDST.deviceTypeID)
                 {
-                    case 1:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
                         // The new version always shows the T2PRO bundled number for the type,
                         // whatever the hardware ID.
                         new_version_label.Text += GlobalManagercs.T2PRO_late_hmd.ToString("#0.0");
                         break;
-                    case 2:
-                    case 3:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
                         new_version_label.Text += GlobalManagercs.T2PRO_late_controller.ToString("#0.0");
                         break;
-                    case 4:
+                    case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
                         new_version_label.Text += GlobalManagercs.T2PRO_late_basestation.ToString("#0.0");
                         break;
                     default:
@@ -651,7 +651,7 @@ namespace GALDANIA
                 version_notes_label.Location = cn.versionNotesText_point;
                 if (GlobalManagercs.DeviceIDST.HardwareVId == 2)
                 {
-                    if (GlobalManagercs.DeviceIDST.deviceTypeID == 1 || GlobalManagercs.DeviceIDST.deviceTypeID == 2 || GlobalManagercs.DeviceIDST.deviceTypeID == 3)
+                    if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HMD || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
                     {
                         if (fstr > 1.0)
                             fstr = fstr + 0.9f;
@@ -668,7 +668,7 @@ namespace GALDANIA
                     // When no update is offered, the displayed version is capped. Controllers show
                     // at most 2.1 and other types at most 2.0, so a raw 2.3 on a controller reads
                     // as 2.1.
-                    if (GlobalManagercs.DeviceIDST.deviceTypeID == 2 || GlobalManagercs.DeviceIDST.deviceTypeID == 3)
+                    if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
                     {
                         if (fstr > 2.1f)
                             fstr = 2.1f;
@@ -756,7 +756,7 @@ namespace GALDANIA
             update_finish.Size = cn.update_finish_btn_size;
             switch (GlobalManagercs.DeviceIDST.deviceTypeID)
             {
-                case 1:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
                     title.BackgroundImage = cn.hmd_suc_title_bmp;
                     title.Location = cn.hmd_suc_title_point;
                     title.Size = cn.hmd_suc_title_size;
@@ -768,8 +768,8 @@ namespace GALDANIA
                     version_notes_label.Text = cn.versionNotesText;
                     version_notes_label.Location = cn.versionNotesText_point;
                     break;
-                case 2:
-                case 3:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
+                case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
                     title.BackgroundImage = cn.controller_suc_title_bmp;
                     title.Location = cn.controller_suc_title_point;
                     title.Size = cn.controller_suc_title_size;
@@ -781,7 +781,7 @@ namespace GALDANIA
                     version_notes_label.Text = cn.versionNotesText;
                     version_notes_label.Location = cn.versionNotesText_point;
                     break;
-                case 4:
+                case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
                     title.BackgroundImage = cn.basestation_suc_title_bmp;
                     title.Location = cn.basestation_suc_title_point;
                     title.Size = cn.basestation_suc_title_size;
@@ -869,22 +869,22 @@ namespace GALDANIA
                 exit_btn.Size = cn.exit_btn_size;
                 switch (GlobalManagercs.DeviceIDST.deviceTypeID)
                 {
-                    case 1:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
                         title.BackgroundImage = cn.hmd_fail_title_bmp;
                         title.Location = cn.hmd_fail_title_point;
                         title.Size = cn.hmd_fail_title_size;
                         devices_message.Text = cn.hmdupdatefail2;
                         devices_message.Location = cn.hmdupdatefail2_point;
                         break;
-                    case 2:
-                    case 3:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
                         title.BackgroundImage = cn.controller_fail_title_bmp;
                         title.Location = cn.controller_fail_title_point;
                         title.Size = cn.controller_fail_title_size;
                         devices_message.Text = cn.controllerupdatefail2;
                         devices_message.Location = cn.controllerupdatefail2_point;
                         break;
-                    case 4:
+                    case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
                         title.BackgroundImage = cn.basestation_fail_title_bmp;
                         title.Location = cn.basestation_fail_title_point;
                         title.Size = cn.basestation_fail_title_size;
@@ -939,22 +939,22 @@ namespace GALDANIA
                 warn.Size = cn.update_warn_size;
                 switch (GlobalManagercs.DeviceIDST.deviceTypeID)
                 {
-                    case 1:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
                         title.BackgroundImage = cn.hmd_fail_title_bmp;
                         title.Location = cn.hmd_fail_title_point;
                         title.Size = cn.hmd_fail_title_size;
                         devices_message.Text = cn.hmdupdatefail;
                         devices_message.Location = cn.hmdupdatefail_point;
                         break;
-                    case 2:
-                    case 3:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
+                    case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
                         title.BackgroundImage = cn.controller_fail_title_bmp;
                         title.Location = cn.controller_fail_title_point;
                         title.Size = cn.controller_fail_title_size;
                         devices_message.Text = cn.controllerupdatefail;
                         devices_message.Location = cn.controllerupdatefail_point;
                         break;
-                    case 4:
+                    case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
                         title.BackgroundImage = cn.basestation_fail_title_bmp;
                         title.Location = cn.basestation_fail_title_point;
                         title.Size = cn.basestation_fail_title_size;
