@@ -47,18 +47,19 @@ namespace GALDANIA
         private bool isclick_Guid = false;
         public string dfuname;
         /// <summary>
-        /// Passed by ref to the native upgrade calls. UpdateFilter logs it on every tick.
+        /// Passed by ref to the native upgrade calls. UpdateProgress logs it on every tick.
         /// </summary>
-        public float filter = 0;
-        Thread updateFilter;
+        public float progress = 0;
+        Thread updateProgress;
         /// <summary>
         /// Becomes true after the first DFUTYPE or DFUTYPE_2 call. The timed retries call those
         /// methods again, and this flag stops each retry from starting another progress thread.
         /// </summary>
         bool issecond = false;
         /// <summary>
-        /// Ends the UpdateFilter and UpdateFilter_2 loops, and on form close the update-mode waits.
-        /// Set by the finish messages, the timeout branch and form close; cleared when a run starts.
+        /// Ends the UpdateProgress and UpdateProgress_2 loops, and on form close the update-mode
+        /// waits. Set by the finish messages, the timeout branch and form close; cleared when a run
+        /// starts.
         /// </summary>
         bool finish = false;
         /// <summary>
@@ -1487,43 +1488,43 @@ namespace GALDANIA
                         case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2_HEAD);
                             log.writelog("ST T2 hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             // issecond is false only on the first call, so the timed retries from
-                            // UpdateFilter never start a second loop.
+                            // UpdateProgress never start a second loop.
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                             break;
                         case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2_HAND);
                             log.writelog("ST T2 hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                             break;
                         case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2_HAND);
                             log.writelog("ST T2 hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                             break;
                         case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2_BASE);
                             log.writelog("ST T2 hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                             break;
                         default:
@@ -1537,41 +1538,41 @@ namespace GALDANIA
                         case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HEAD);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                             break;
                         case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HAND);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                             break;
                         case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HAND);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                             break;
                         case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_BASE);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                             break;
                         default:
@@ -1596,11 +1597,11 @@ namespace GALDANIA
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_GD_HEAD);
                             log.writelog("GD T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioGDHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                       
                         }
@@ -1608,22 +1609,22 @@ namespace GALDANIA
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_GD_HAND);
                             log.writelog("GD T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioGDHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                         }
                         if (type[1] == "3")
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_GD_HAND);
                             log.writelog("GD T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioGDHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                            
                         }
@@ -1631,11 +1632,11 @@ namespace GALDANIA
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_GD_BASE);
                             log.writelog("GD T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioGDHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                           
                         }
@@ -1647,44 +1648,44 @@ namespace GALDANIA
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HEAD);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                         }
                         if (type[1] == "2")
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HAND);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                         }
                         if (type[1] == "3")
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HAND);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                         }
                         if (type[1] == "4")
                         {
                             file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_BASE);
                             log.writelog("ST T2PRO hid->dfu update file:" + file);
-                            DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                            DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                             if (!issecond)
                             {
-                                updateFilter = new Thread(new ThreadStart(UpdateFilter));
-                                updateFilter.Start();
+                                updateProgress = new Thread(new ThreadStart(UpdateProgress));
+                                updateProgress.Start();
                             }
                         }
                     }
@@ -1705,12 +1706,12 @@ namespace GALDANIA
         /// ms, which is every 40 ticks since 60000 divides evenly by 1500. It fails the update at
         /// 600000 ms, so it makes at most nine retries in ten minutes.
         /// </summary>
-        private void UpdateFilter()
+        private void UpdateProgress()
         {
             while (!finish)
             {
                 Thread.Sleep(1500);
-                log.writelog("hid->dfu process:" + filter);
+                log.writelog("hid->dfu process:" + progress);
                 updateUseTime += 1500;
                 if (updateUseTime < 600000)
                 {
@@ -1769,44 +1770,44 @@ namespace GALDANIA
                     {
                         file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_GD_HEAD);
                         log.writelog("GD T2PRO dfu update file:" + file);
-                        DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                        DLLManager.UpgradeValrevioGDHardware(file, ref progress);
                         if (!issecond)
                         {
-                            updateFilter = new Thread(new ThreadStart(UpdateFilter_2));
-                            updateFilter.Start();
+                            updateProgress = new Thread(new ThreadStart(UpdateProgress_2));
+                            updateProgress.Start();
                         }
                     }
                     if (type[1] == "2")
                     {
                         file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_GD_HAND);
                         log.writelog("GD T2PRO dfu update file:" + file);
-                        DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                        DLLManager.UpgradeValrevioGDHardware(file, ref progress);
                         if (!issecond)
                         {
-                            updateFilter = new Thread(new ThreadStart(UpdateFilter_2));
-                            updateFilter.Start();
+                            updateProgress = new Thread(new ThreadStart(UpdateProgress_2));
+                            updateProgress.Start();
                         }
                     }
                     if (type[1] == "3")
                     {
                         file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_GD_HAND);
                         log.writelog("GD T2PRO dfu update file:" + file);
-                        DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                        DLLManager.UpgradeValrevioGDHardware(file, ref progress);
                         if (!issecond)
                         {
-                            updateFilter = new Thread(new ThreadStart(UpdateFilter_2));
-                            updateFilter.Start();
+                            updateProgress = new Thread(new ThreadStart(UpdateProgress_2));
+                            updateProgress.Start();
                         }
                     }
                     if (type[1] == "4")
                     {
                         file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_GD_BASE);
                         log.writelog("GD T2PRO dfu update file:" + file);
-                        DLLManager.UpgradeValrevioGDHardware(file, ref filter);
+                        DLLManager.UpgradeValrevioGDHardware(file, ref progress);
                         if (!issecond)
                         {
-                            updateFilter = new Thread(new ThreadStart(UpdateFilter_2));
-                            updateFilter.Start();
+                            updateProgress = new Thread(new ThreadStart(UpdateProgress_2));
+                            updateProgress.Start();
                         }
                     }
                 }
@@ -1818,44 +1819,44 @@ namespace GALDANIA
                     {
                         file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HEAD);
                         log.writelog("ST T2PRO dfu update file:" + file);
-                        DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                        DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                         if (!issecond)
                         {
-                            updateFilter = new Thread(new ThreadStart(UpdateFilter_2));
-                            updateFilter.Start();
+                            updateProgress = new Thread(new ThreadStart(UpdateProgress_2));
+                            updateProgress.Start();
                         }
                     }
                     if (type[1] == "2")
                     {
                         file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HAND);
                         log.writelog("ST T2PRO dfu update file:" + file);
-                        DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                        DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                         if (!issecond)
                         {
-                            updateFilter = new Thread(new ThreadStart(UpdateFilter_2));
-                            updateFilter.Start();
+                            updateProgress = new Thread(new ThreadStart(UpdateProgress_2));
+                            updateProgress.Start();
                         }
                     }
                     if (type[1] == "3")
                     {
                         file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_HAND);
                         log.writelog("ST T2PRO dfu update file:" + file);
-                        DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                        DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                         if (!issecond)
                         {
-                            updateFilter = new Thread(new ThreadStart(UpdateFilter_2));
-                            updateFilter.Start();
+                            updateProgress = new Thread(new ThreadStart(UpdateProgress_2));
+                            updateProgress.Start();
                         }
                     }
                     if (type[1] == "4")
                     {
                         file.Append(GlobalManagercs.firmwareFilePath + GlobalManagercs.T2PRO_ST_BASE);
                         log.writelog("ST T2PRO dfu update file:" + file);
-                        DLLManager.UpgradeValrevioSTHardware(file, ref filter);
+                        DLLManager.UpgradeValrevioSTHardware(file, ref progress);
                         if (!issecond)
                         {
-                            updateFilter = new Thread(new ThreadStart(UpdateFilter_2));
-                            updateFilter.Start();
+                            updateProgress = new Thread(new ThreadStart(UpdateProgress_2));
+                            updateProgress.Start();
                         }
                     }
                 }
@@ -1870,10 +1871,10 @@ namespace GALDANIA
         }
 
         /// <summary>
-        /// Same timing as UpdateFilter: a tick every 1500 ms, a retry through DFUTYPE_2 every
-        /// minute, and failure at ten minutes. It shares updateUseTime with UpdateFilter.
+        /// Same timing as UpdateProgress: a tick every 1500 ms, a retry through DFUTYPE_2 every
+        /// minute, and failure at ten minutes. It shares updateUseTime with UpdateProgress.
         /// </summary>
-        private void UpdateFilter_2()
+        private void UpdateProgress_2()
         {
             while (!finish)
             {
