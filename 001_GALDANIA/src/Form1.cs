@@ -522,10 +522,10 @@ namespace GALDANIA
             detail.Location = cn.detail_point;
             // The version is primary plus secondary divided by ten, e.g. 2 and 1 give 2.1. A
             // secondary of 10 or more carries into the whole part, e.g. 1 and 12 give 2.2.
-            float fstr = GlobalManagercs.DeviceIDST.PrimarySoftwareVId + GlobalManagercs.DeviceIDST.SecondarySoftwareVId / 10.0f;
+            float version = GlobalManagercs.DeviceIDST.PrimarySoftwareVId + GlobalManagercs.DeviceIDST.SecondarySoftwareVId / 10.0f;
             // The update decision uses the raw value computed above. The display adjustments
             // further down change only the label text.
-            bool showUpdate = ButtonShow(fstr);
+            bool showUpdate = ButtonShow(version);
             switch (GlobalManagercs.DeviceIDST.deviceTypeID)
             {
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
@@ -606,14 +606,14 @@ namespace GALDANIA
                     if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HMD || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
                     {
                         // A value of exactly 1.0 or lower is shown unchanged.
-                        if (fstr > 1.0)
-                            fstr = fstr + 0.9f;
-                        now_version_label.Text += fstr.ToString("#0.0");
+                        if (version > 1.0)
+                            version = version + 0.9f;
+                        now_version_label.Text += version.ToString("#0.0");
                     }
                     else
                     {
-                        fstr = fstr + 1;
-                        now_version_label.Text += fstr.ToString("#0.0");
+                        version = version + 1;
+                        now_version_label.Text += version.ToString("#0.0");
                     }
                 }
                 else
@@ -654,14 +654,14 @@ namespace GALDANIA
                 {
                     if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HMD || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
                     {
-                        if (fstr > 1.0)
-                            fstr = fstr + 0.9f;
-                        now_version_label.Text += fstr.ToString("#0.0");
+                        if (version > 1.0)
+                            version = version + 0.9f;
+                        now_version_label.Text += version.ToString("#0.0");
                     }
                     else
                     {
-                        fstr = fstr + 1;
-                        now_version_label.Text += fstr.ToString("#0.0");
+                        version = version + 1;
+                        now_version_label.Text += version.ToString("#0.0");
                     }
                 }
                 else
@@ -671,15 +671,15 @@ namespace GALDANIA
                     // as 2.1.
                     if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
                     {
-                        if (fstr > 2.1f)
-                            fstr = 2.1f;
+                        if (version > 2.1f)
+                            version = 2.1f;
                     }
                     else
                     {
-                        if (fstr > 2.0)
-                            fstr = 2.0f;
+                        if (version > 2.0)
+                            version = 2.0f;
                     }
-                    now_version_label.Text += fstr.ToString("#0.0");
+                    now_version_label.Text += version.ToString("#0.0");
                 }
                 now_version_label.Visible = true;
                 version_notes_label.Visible = true;
@@ -1379,7 +1379,7 @@ namespace GALDANIA
         /// version. Both hand types compare against the controller version. An unknown type, or an
         /// equal or newer version, returns false.
         /// </summary>
-        public bool ButtonShow(float fstr)
+        public bool ButtonShow(float version)
         {
             // Hardware ID 2 compares against the T2 bundled versions. Every other hardware ID
             // compares against the T2PRO versions. For example, 2.0 installed against 2.1 bundled
@@ -1388,28 +1388,28 @@ namespace GALDANIA
             {
                 if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_BASE_TYPE)
                 {
-                    if (fstr < GlobalManagercs.T2_late_basestation)
+                    if (version < GlobalManagercs.T2_late_basestation)
                     {
                         return true;
                     }
                 }
                 if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HMD)
                 {
-                    if (fstr < GlobalManagercs.T2_late_hmd)
+                    if (version < GlobalManagercs.T2_late_hmd)
                     {
                         return true;
                     }
                 }
                 if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
                 {
-                    if (fstr < GlobalManagercs.T2_late_controller)
+                    if (version < GlobalManagercs.T2_late_controller)
                     {
                         return true;
                     }
                 }
                 if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT)
                 {
-                    if (fstr < GlobalManagercs.T2_late_controller)
+                    if (version < GlobalManagercs.T2_late_controller)
                     {
                         return true;
                     }
@@ -1419,28 +1419,28 @@ namespace GALDANIA
             {
                 if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_BASE_TYPE)
                 {
-                    if (fstr < GlobalManagercs.T2PRO_late_basestation)
+                    if (version < GlobalManagercs.T2PRO_late_basestation)
                     {
                         return true;
                     }
                 }
                 if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HMD)
                 {
-                    if (fstr < GlobalManagercs.T2PRO_late_hmd)
+                    if (version < GlobalManagercs.T2PRO_late_hmd)
                     {
                         return true;
                     }
                 }
                 if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
                 {
-                    if (fstr < GlobalManagercs.T2PRO_late_controller)
+                    if (version < GlobalManagercs.T2PRO_late_controller)
                     {
                         return true;
                     }
                 }
                 if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT)
                 {
-                    if (fstr < GlobalManagercs.T2PRO_late_controller)
+                    if (version < GlobalManagercs.T2PRO_late_controller)
                     {
                         return true;
                     }
