@@ -96,7 +96,7 @@ namespace GALDANIA
 
             // Only the exact value "zh_CN" selects the Chinese images and texts. Any other value,
             // including an empty one, gets English.
-            if (GlobalManagercs.lug == "zh_CN")
+            if (GlobalManagercs.languageName == "zh_CN")
             {
                 Text = "固件升级器";
                 cn = new CnConfig(Environment.CurrentDirectory + "/res/cn_image/");

@@ -7,7 +7,7 @@ namespace GALDANIA
 
         public static Language language;
 
-        public static string lug = "zh_CN";
+        public static string languageName = "zh_CN";
         //默认选中简体中文
 
         public static string res_Image = "res_image/cn/";

@@ -12,7 +12,7 @@ namespace GALDANIA
         static void Main(string[] args)
         {
             if (args.Length > 0)
-                GlobalManagercs.lug = args[0];
+                GlobalManagercs.languageName = args[0];
             Application.Run(new Form1());
         }
     }
