@@ -22,7 +22,7 @@ namespace GALDANIA
         /// </summary>
         private DLLManager.DeviceTypeCallBack dtCallBack;
         private DLLManager.MsgTypeCallBack mtCallBack;
-        private Language cn;
+        private Language language;
         /// <summary>
         /// Set when the user confirms the recovery screen. Cleared when a device connects and when
         /// an update ends in success, failure or timeout.
@@ -99,19 +99,19 @@ namespace GALDANIA
             if (GlobalManagercs.languageName == "zh_CN")
             {
                 Text = "固件升级器";
-                cn = new CnConfig(Environment.CurrentDirectory + "/res/cn_image/");
+                language = new CnConfig(Environment.CurrentDirectory + "/res/cn_image/");
             }
             else
             {
                 Text = "Firmware Update Tool";
-                cn = new EnConfig(Environment.CurrentDirectory + "/res/en_image/");
+                language = new EnConfig(Environment.CurrentDirectory + "/res/en_image/");
             }
 
             // A config that fails to load is logged and rethrown, so Load does not finish and the
             // home page is never shown with missing images.
             try
             {
-                cn.GetConfig();
+                language.GetConfig();
             }
             catch (Exception ex)
             {
@@ -244,7 +244,7 @@ namespace GALDANIA
                 GlobalManagercs.DeviceIDST = new DeviceIDS();
                 GlobalManagercs.ValrevioDeviceVIDT = new ValrevioDeviceVID();
                 SetWaitForDeviceUI();
-                init_usb.BackgroundImage = cn.usb_dis_bmp;
+                init_usb.BackgroundImage = language.usb_dis_bmp;
             }
         }
 
@@ -359,14 +359,14 @@ namespace GALDANIA
         {
             warn.Visible = true;
             home_btn.Visible = true;
-            warn.BackgroundImage = cn.soft_warn_bmp;
+            warn.BackgroundImage = language.soft_warn_bmp;
             warn.BackgroundImageLayout = ImageLayout.Stretch;
-            warn.Location = cn.soft_warn_point;
-            warn.Size = cn.soft_warn_size;
-            home_btn.BackgroundImage = cn.init_btn_bmp;
+            warn.Location = language.soft_warn_point;
+            warn.Size = language.soft_warn_size;
+            home_btn.BackgroundImage = language.init_btn_bmp;
             home_btn.BackgroundImageLayout = ImageLayout.Stretch;
-            home_btn.Location = cn.init_btn_point;
-            home_btn.Size = cn.init_btn_size;
+            home_btn.Location = language.init_btn_point;
+            home_btn.Size = language.init_btn_size;
         }
 
         private void SetInitUI()
@@ -375,31 +375,31 @@ namespace GALDANIA
             init_agree_btn.Visible = true;
             warn.Visible = true;
             init_usb.Visible = true;
-            warn.BackgroundImage = cn.init_warn_bmp;
+            warn.BackgroundImage = language.init_warn_bmp;
             warn.BackgroundImageLayout = ImageLayout.Stretch;
-            warn.Location = cn.init_warn_point;
-            warn.Size = cn.init_warn_size;
-            title.BackgroundImage = cn.init_title_bmp;
+            warn.Location = language.init_warn_point;
+            warn.Size = language.init_warn_size;
+            title.BackgroundImage = language.init_title_bmp;
             title.BackgroundImageLayout = ImageLayout.Stretch;
-            title.Location = cn.init_title_point;
-            title.Size = cn.init_title_size;
-            warn.BackgroundImage = cn.init_warn_bmp;
+            title.Location = language.init_title_point;
+            title.Size = language.init_title_size;
+            warn.BackgroundImage = language.init_warn_bmp;
             warn.BackgroundImageLayout = ImageLayout.Stretch;
-            warn.Location = cn.init_warn_point;
-            warn.Size = cn.init_warn_size;
-            init_agree_btn.BackgroundImage = cn.init_btn_bmp;
+            warn.Location = language.init_warn_point;
+            warn.Size = language.init_warn_size;
+            init_agree_btn.BackgroundImage = language.init_btn_bmp;
             init_agree_btn.BackgroundImageLayout = ImageLayout.Stretch;
-            init_agree_btn.Location = cn.init_btn_point;
-            init_agree_btn.Size = cn.init_btn_size;
-            init_usb.BackgroundImage = cn.usb_dis_bmp;
+            init_agree_btn.Location = language.init_btn_point;
+            init_agree_btn.Size = language.init_btn_size;
+            init_usb.BackgroundImage = language.usb_dis_bmp;
             init_usb.BackgroundImageLayout = ImageLayout.Stretch;
-            init_usb.Location = cn.usb_dis_point;
-            init_usb.Size = cn.usb_dis_size;
+            init_usb.Location = language.usb_dis_point;
+            init_usb.Size = language.usb_dis_size;
            
             // The recovery link is shown only on this screen. It is the single entry to the
             // recovery path.
-            recover_model.Text = cn.recover_model;
-            recover_model.Location = cn.recover_model_point;
+            recover_model.Text = language.recover_model;
+            recover_model.Location = language.recover_model_point;
             recover_model.Visible = true;
         }
 
@@ -409,22 +409,22 @@ namespace GALDANIA
             gif.Visible = true;
             warn.Visible = true;
             init_usb.Visible = true;
-            title.BackgroundImage = cn.plese_con_titile_bmp;
+            title.BackgroundImage = language.plese_con_titile_bmp;
             title.BackgroundImageLayout = ImageLayout.Stretch;
-            title.Location = cn.plese_con_title_point;
-            title.Size = cn.plese_con_title_size;
-            warn.BackgroundImage = cn.update_warn_bmp;
+            title.Location = language.plese_con_title_point;
+            title.Size = language.plese_con_title_size;
+            warn.BackgroundImage = language.update_warn_bmp;
             warn.BackgroundImageLayout = ImageLayout.Stretch;
-            warn.Location = cn.update_warn_point;
-            warn.Size = cn.update_warn_size;
-            gif.Image = cn.not_connected_bmp;
+            warn.Location = language.update_warn_point;
+            warn.Size = language.update_warn_size;
+            gif.Image = language.not_connected_bmp;
             gif.BackColor = Color.Transparent;
             gif.SizeMode = PictureBoxSizeMode.StretchImage;
-            gif.Location = cn.not_connected_point;
-            gif.Size = cn.not_connected_size;
-            init_usb.BackgroundImage = cn.usb_dis_bmp;
-            init_usb.Location = cn.usb_dis_point;
-            init_usb.Size = cn.usb_dis_size;
+            gif.Location = language.not_connected_point;
+            gif.Size = language.not_connected_size;
+            init_usb.BackgroundImage = language.usb_dis_bmp;
+            init_usb.Location = language.usb_dis_point;
+            init_usb.Size = language.usb_dis_size;
         }
 
         private void SetConnecting()
@@ -433,17 +433,17 @@ namespace GALDANIA
             warn.Visible = true;
             gif.Visible = true;
             init_usb.Visible = true;
-            title.BackgroundImage = cn.plese_con_titile_bmp;
-            title.Location = cn.plese_con_title_point;
-            title.Size = cn.plese_con_title_size;
-            warn.BackgroundImage = cn.update_warn_bmp;
-            warn.Location = cn.update_warn_point;
-            warn.Size = cn.update_warn_size;
-            gif.Image = cn.checking_bmp;
+            title.BackgroundImage = language.plese_con_titile_bmp;
+            title.Location = language.plese_con_title_point;
+            title.Size = language.plese_con_title_size;
+            warn.BackgroundImage = language.update_warn_bmp;
+            warn.Location = language.update_warn_point;
+            warn.Size = language.update_warn_size;
+            gif.Image = language.checking_bmp;
             gif.BackColor = Color.Transparent;
             gif.SizeMode = PictureBoxSizeMode.StretchImage;
-            gif.Location = cn.checking_point;
-            gif.Size = cn.checking_size;
+            gif.Location = language.checking_point;
+            gif.Size = language.checking_size;
         }
 
         /// <summary>
@@ -459,31 +459,31 @@ namespace GALDANIA
             switch (GlobalManagercs.DeviceIDST.deviceTypeID)
             {
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
-                    title.BackgroundImage = cn.hmd_con_title_bmp;
-                    title.Location = cn.hmd_con_title_point;
-                    title.Size = cn.hmd_con_title_size;
+                    title.BackgroundImage = language.hmd_con_title_bmp;
+                    title.Location = language.hmd_con_title_point;
+                    title.Size = language.hmd_con_title_size;
                     break;
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
-                    title.BackgroundImage = cn.controller_con_title_bmp;
-                    title.Location = cn.controller_con_title_point;
-                    title.Size = cn.controller_con_title_size;
+                    title.BackgroundImage = language.controller_con_title_bmp;
+                    title.Location = language.controller_con_title_point;
+                    title.Size = language.controller_con_title_size;
                     break;
                 case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
-                    title.BackgroundImage = cn.basestation_con_title_bmp;
-                    title.Location = cn.basestation_con_title_point;
-                    title.Size = cn.basestation_con_title_size;
+                    title.BackgroundImage = language.basestation_con_title_bmp;
+                    title.Location = language.basestation_con_title_point;
+                    title.Size = language.basestation_con_title_size;
                     break;
                 // An unknown type switches to the waiting screen instead of offering a check.
                 default:
                     UpdateUI(ProcessState.WaitForDevice);
                     break;
             }
-            check_button.Image = cn.checksoon_bmp;
+            check_button.Image = language.checksoon_bmp;
             check_button.BackgroundImageLayout = ImageLayout.Stretch;
-            check_button.Location = cn.checksoon_point;
-            check_button.Size = cn.checksoon_size;
-            init_usb.BackgroundImage = cn.usb_con_bmp;
+            check_button.Location = language.checksoon_point;
+            check_button.Size = language.checksoon_size;
+            init_usb.BackgroundImage = language.usb_con_bmp;
         }
 
         /// <summary>
@@ -496,10 +496,10 @@ namespace GALDANIA
             warn.Visible = true;
             gif.Visible = true;
             init_usb.Visible = true;
-            title.BackgroundImage = cn.check_title_bmp;
-            title.Location = cn.check_title_point;
-            title.Size = cn.check_title_size;
-            gif.Image = cn.checking_bmp;
+            title.BackgroundImage = language.check_title_bmp;
+            title.Location = language.check_title_point;
+            title.Size = language.check_title_size;
+            gif.Image = language.checking_bmp;
             new Thread(delegate ()
             {
                 Thread.Sleep(1000);
@@ -518,8 +518,8 @@ namespace GALDANIA
             warn.Visible = true;
             init_usb.Visible = true;
             detail.Visible = true;
-            detail.Text = cn.detail;
-            detail.Location = cn.detail_point;
+            detail.Text = language.detail;
+            detail.Location = language.detail_point;
             // The version is primary plus secondary divided by ten, e.g. 2 and 1 give 2.1. A
             // secondary of 10 or more carries into the whole part, e.g. 1 and 12 give 2.2.
             float version = GlobalManagercs.DeviceIDST.PrimarySoftwareVId + GlobalManagercs.DeviceIDST.SecondarySoftwareVId / 10.0f;
@@ -529,49 +529,49 @@ namespace GALDANIA
             switch (GlobalManagercs.DeviceIDST.deviceTypeID)
             {
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
-                    title.BackgroundImage = cn.hmd_check_titile_bmp;
-                    title.Location = cn.hmd_check_title_point;
-                    title.Size = cn.hmd_check_title_size;
+                    title.BackgroundImage = language.hmd_check_titile_bmp;
+                    title.Location = language.hmd_check_title_point;
+                    title.Size = language.hmd_check_title_size;
                     if (showUpdate)
                     {
-                        devices_message.Text = cn.hmdupdate;
-                        devices_message.Location = cn.hmdupdate_point;
+                        devices_message.Text = language.hmdupdate;
+                        devices_message.Location = language.hmdupdate_point;
                     }
                     else
                     {
-                        devices_message.Text = cn.hmdnotupdate;
-                        devices_message.Location = cn.hmdnotupdate_point;
+                        devices_message.Text = language.hmdnotupdate;
+                        devices_message.Location = language.hmdnotupdate_point;
                     }
                     break;
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
-                    title.BackgroundImage = cn.controller_check_titile_bmp;
-                    title.Location = cn.controller_check_title_point;
-                    title.Size = cn.controller_check_title_size;
+                    title.BackgroundImage = language.controller_check_titile_bmp;
+                    title.Location = language.controller_check_title_point;
+                    title.Size = language.controller_check_title_size;
                     if (showUpdate)
                     {
-                        devices_message.Text = cn.controllerupdate;
-                        devices_message.Location = cn.controllerupdate_point;
+                        devices_message.Text = language.controllerupdate;
+                        devices_message.Location = language.controllerupdate_point;
                     }
                     else
                     {
-                        devices_message.Text = cn.controllernotupdate;
-                        devices_message.Location = cn.controllernotupdate_point;
+                        devices_message.Text = language.controllernotupdate;
+                        devices_message.Location = language.controllernotupdate_point;
                     }
                     break;
                 case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
-                    title.BackgroundImage = cn.basestation_check_titile_bmp;
-                    title.Location = cn.basestation_check_title_point;
-                    title.Size = cn.basestation_check_title_size;
+                    title.BackgroundImage = language.basestation_check_titile_bmp;
+                    title.Location = language.basestation_check_title_point;
+                    title.Size = language.basestation_check_title_size;
                     if (showUpdate)
                     {
-                        devices_message.Text = cn.basestationupdate;
-                        devices_message.Location = cn.basestationupdate_point;
+                        devices_message.Text = language.basestationupdate;
+                        devices_message.Location = language.basestationupdate_point;
                     }
                     else
                     {
-                        devices_message.Text = cn.basestationnotupdate;
-                        devices_message.Location = cn.basestationnotupdate_point;
+                        devices_message.Text = language.basestationnotupdate;
+                        devices_message.Location = language.basestationnotupdate_point;
                     }
                     break;
                 // An unknown type leaves the screen without buttons or a message.
@@ -579,25 +579,25 @@ namespace GALDANIA
                     return;
             }
             devices_message.Visible = true;
-            update_finish.BackgroundImage = cn.update_finish_btn_bmp;
-            update_finish.Location = cn.update_finish_btn_point;
-            update_finish.Size = cn.update_finish_btn_size;
+            update_finish.BackgroundImage = language.update_finish_btn_bmp;
+            update_finish.Location = language.update_finish_btn_point;
+            update_finish.Size = language.update_finish_btn_size;
             // Exactly one of the finish and start buttons is visible, chosen by showUpdate.
             update_finish.Visible = !showUpdate;
-            update_start.BackgroundImage = cn.update_start_btn_bmp;
-            update_start.Location = cn.update_start_btn_point;
-            update_start.Size = cn.update_start_btn_size;
+            update_start.BackgroundImage = language.update_start_btn_bmp;
+            update_start.Location = language.update_start_btn_point;
+            update_start.Size = language.update_start_btn_size;
             update_start.Visible = showUpdate;
             if (showUpdate)
             {
-                now_version_label.Text = cn.nowVersionLabelText;
-                now_version_label.Location = cn.nowVersionLabelText_point;
-                new_version_label.Text = cn.newVersionLabelText;
-                new_version_label.Location = cn.newVersionLabelText_point;
-                version_notes_label.Text = cn.newversionNotesText;
-                version_notes_label.Location = cn.newversionNotesText_point;
-                detail.Text = cn.detail;
-                detail.Location = cn.detail_point;
+                now_version_label.Text = language.nowVersionLabelText;
+                now_version_label.Location = language.nowVersionLabelText_point;
+                new_version_label.Text = language.newVersionLabelText;
+                new_version_label.Location = language.newVersionLabelText_point;
+                version_notes_label.Text = language.newversionNotesText;
+                version_notes_label.Location = language.newversionNotesText_point;
+                detail.Text = language.detail;
+                detail.Location = language.detail_point;
                 // For hardware ID 2, the label shows a shifted number rather than the raw IDs.
                 // Types 1 to 3 above 1.0 gain 0.9, e.g. 1.2 shows as 2.1. Other types gain 1, e.g.
                 // 1.0 shows as 2.0.
@@ -646,10 +646,10 @@ namespace GALDANIA
             }
             else
             {
-                now_version_label.Text = cn.VersionLabelText;
-                now_version_label.Location = cn.VersionLabelText_point;
-                version_notes_label.Text = cn.versionNotesText;
-                version_notes_label.Location = cn.versionNotesText_point;
+                now_version_label.Text = language.VersionLabelText;
+                now_version_label.Location = language.VersionLabelText_point;
+                version_notes_label.Text = language.versionNotesText;
+                version_notes_label.Location = language.versionNotesText_point;
                 if (GlobalManagercs.DeviceIDST.HardwareVId == 2)
                 {
                     if (GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HMD || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT || GlobalManagercs.DeviceIDST.deviceTypeID == (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT)
@@ -694,14 +694,14 @@ namespace GALDANIA
         {
             title.Visible = true;
             back_btn.Visible = true;
-            title.BackgroundImage = cn.updata_suc_title_bmp;
-            title.Location = cn.updata_suc_title_point;
-            title.Size = cn.updata_suc_title_size;
-            back_btn.Image = cn.finishing_bmp;
+            title.BackgroundImage = language.updata_suc_title_bmp;
+            title.Location = language.updata_suc_title_point;
+            title.Size = language.updata_suc_title_size;
+            back_btn.Image = language.finishing_bmp;
             back_btn.BackColor = Color.Transparent;
             back_btn.SizeMode = PictureBoxSizeMode.StretchImage;
-            back_btn.Location = cn.finishing_point;
-            back_btn.Size = cn.finishing_size;
+            back_btn.Location = language.finishing_point;
+            back_btn.Size = language.finishing_size;
         }
 
         /// <summary>
@@ -714,13 +714,13 @@ namespace GALDANIA
             warn.Visible = true;
             gif.Visible = true;
             init_usb.Visible = true;
-            title.BackgroundImage = cn.update_title_bmp;
-            title.Location = cn.update_title_point;
-            title.Size = cn.update_title_size;
-            gif.Image = cn.updating_bmp;
-            warn.BackgroundImage = cn.updating_warn_bmp;
-            warn.Location = cn.updating_warn_point;
-            warn.Size = cn.updating_warn_size;
+            title.BackgroundImage = language.update_title_bmp;
+            title.Location = language.update_title_point;
+            title.Size = language.update_title_size;
+            gif.Image = language.updating_bmp;
+            warn.BackgroundImage = language.updating_warn_bmp;
+            warn.Location = language.updating_warn_point;
+            warn.Size = language.updating_warn_size;
             // Cleared before EnterDFU so that the HID disconnect handler does not reset this
             // screen during the switch.
             GlobalManagercs.needRefrushDevice = false;
@@ -747,52 +747,52 @@ namespace GALDANIA
             warn.Visible = true;
             update_finish.Visible = true;
             detail.Visible = true;
-            detail.Text = cn.detail;
-            detail.Location = cn.detail_point;
-            warn.BackgroundImage = cn.updatefinish_warn_bmp;
-            warn.Location = cn.updatefinish_warn_point;
-            warn.Size = cn.updatefinish_warn_size;
-            update_finish.BackgroundImage = cn.update_finish_btn_bmp;
-            update_finish.Location = cn.update_finish_btn_point;
-            update_finish.Size = cn.update_finish_btn_size;
+            detail.Text = language.detail;
+            detail.Location = language.detail_point;
+            warn.BackgroundImage = language.updatefinish_warn_bmp;
+            warn.Location = language.updatefinish_warn_point;
+            warn.Size = language.updatefinish_warn_size;
+            update_finish.BackgroundImage = language.update_finish_btn_bmp;
+            update_finish.Location = language.update_finish_btn_point;
+            update_finish.Size = language.update_finish_btn_size;
             switch (GlobalManagercs.DeviceIDST.deviceTypeID)
             {
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
-                    title.BackgroundImage = cn.hmd_suc_title_bmp;
-                    title.Location = cn.hmd_suc_title_point;
-                    title.Size = cn.hmd_suc_title_size;
-                    devices_message.Text = cn.hmdupdatesuc;
-                    devices_message.Location = cn.hmdupdatesuc_point;
-                    now_version_label.Text = cn.VersionLabelText;
+                    title.BackgroundImage = language.hmd_suc_title_bmp;
+                    title.Location = language.hmd_suc_title_point;
+                    title.Size = language.hmd_suc_title_size;
+                    devices_message.Text = language.hmdupdatesuc;
+                    devices_message.Location = language.hmdupdatesuc_point;
+                    now_version_label.Text = language.VersionLabelText;
                     now_version_label.Text += GlobalManagercs.T2PRO_late_hmd.ToString("#0.0");
-                    now_version_label.Location = cn.VersionLabelText_point;
-                    version_notes_label.Text = cn.versionNotesText;
-                    version_notes_label.Location = cn.versionNotesText_point;
+                    now_version_label.Location = language.VersionLabelText_point;
+                    version_notes_label.Text = language.versionNotesText;
+                    version_notes_label.Location = language.versionNotesText_point;
                     break;
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
                 case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
-                    title.BackgroundImage = cn.controller_suc_title_bmp;
-                    title.Location = cn.controller_suc_title_point;
-                    title.Size = cn.controller_suc_title_size;
-                    devices_message.Text = cn.controllerupdatesuc;
-                    devices_message.Location = cn.controllerupdatesuc_point;
-                    now_version_label.Text = cn.VersionLabelText;
+                    title.BackgroundImage = language.controller_suc_title_bmp;
+                    title.Location = language.controller_suc_title_point;
+                    title.Size = language.controller_suc_title_size;
+                    devices_message.Text = language.controllerupdatesuc;
+                    devices_message.Location = language.controllerupdatesuc_point;
+                    now_version_label.Text = language.VersionLabelText;
                     now_version_label.Text += GlobalManagercs.T2PRO_late_controller.ToString("#0.0");
-                    now_version_label.Location = cn.VersionLabelText_point;
-                    version_notes_label.Text = cn.versionNotesText;
-                    version_notes_label.Location = cn.versionNotesText_point;
+                    now_version_label.Location = language.VersionLabelText_point;
+                    version_notes_label.Text = language.versionNotesText;
+                    version_notes_label.Location = language.versionNotesText_point;
                     break;
                 case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
-                    title.BackgroundImage = cn.basestation_suc_title_bmp;
-                    title.Location = cn.basestation_suc_title_point;
-                    title.Size = cn.basestation_suc_title_size;
-                    devices_message.Text = cn.basestationupdatesuc;
-                    devices_message.Location = cn.basestationupdatesuc_point;
-                    now_version_label.Text = cn.VersionLabelText;
+                    title.BackgroundImage = language.basestation_suc_title_bmp;
+                    title.Location = language.basestation_suc_title_point;
+                    title.Size = language.basestation_suc_title_size;
+                    devices_message.Text = language.basestationupdatesuc;
+                    devices_message.Location = language.basestationupdatesuc_point;
+                    now_version_label.Text = language.VersionLabelText;
                     now_version_label.Text += GlobalManagercs.T2PRO_late_basestation.ToString("#0.0");
-                    now_version_label.Location = cn.VersionLabelText_point;
-                    version_notes_label.Text = cn.versionNotesText;
-                    version_notes_label.Location = cn.versionNotesText_point;
+                    now_version_label.Location = language.VersionLabelText_point;
+                    version_notes_label.Text = language.versionNotesText;
+                    version_notes_label.Location = language.versionNotesText_point;
                     break;
                 // A type of 0 or any other unmatched value falls back to the device the user
                 // picked on the recovery screen, held in recover_name. With no match, the title
@@ -800,42 +800,42 @@ namespace GALDANIA
                 default:
                     if (recover_name == "ST_4_3.0")
                     {
-                        title.BackgroundImage = cn.basestation_suc_title_bmp;
-                        title.Location = cn.basestation_suc_title_point;
-                        title.Size = cn.basestation_suc_title_size;
-                        devices_message.Text = cn.basestationupdatesuc;
-                        devices_message.Location = cn.basestationupdatesuc_point;
-                        now_version_label.Text = cn.VersionLabelText;
+                        title.BackgroundImage = language.basestation_suc_title_bmp;
+                        title.Location = language.basestation_suc_title_point;
+                        title.Size = language.basestation_suc_title_size;
+                        devices_message.Text = language.basestationupdatesuc;
+                        devices_message.Location = language.basestationupdatesuc_point;
+                        now_version_label.Text = language.VersionLabelText;
                         now_version_label.Text += GlobalManagercs.T2PRO_late_basestation.ToString("#0.0");
-                        now_version_label.Location = cn.VersionLabelText_point;
-                        version_notes_label.Text = cn.versionNotesText;
-                        version_notes_label.Location = cn.versionNotesText_point;
+                        now_version_label.Location = language.VersionLabelText_point;
+                        version_notes_label.Text = language.versionNotesText;
+                        version_notes_label.Location = language.versionNotesText_point;
                     }
                     else if (recover_name == "ST_1_3.0")
                     {
-                        title.BackgroundImage = cn.hmd_suc_title_bmp;
-                        title.Location = cn.hmd_suc_title_point;
-                        title.Size = cn.hmd_suc_title_size;
-                        devices_message.Text = cn.hmdupdatesuc;
-                        devices_message.Location = cn.hmdupdatesuc_point;
-                        now_version_label.Text = cn.VersionLabelText;
+                        title.BackgroundImage = language.hmd_suc_title_bmp;
+                        title.Location = language.hmd_suc_title_point;
+                        title.Size = language.hmd_suc_title_size;
+                        devices_message.Text = language.hmdupdatesuc;
+                        devices_message.Location = language.hmdupdatesuc_point;
+                        now_version_label.Text = language.VersionLabelText;
                         now_version_label.Text += GlobalManagercs.T2PRO_late_hmd.ToString("#0.0");
-                        now_version_label.Location = cn.VersionLabelText_point;
-                        version_notes_label.Text = cn.versionNotesText;
-                        version_notes_label.Location = cn.versionNotesText_point;
+                        now_version_label.Location = language.VersionLabelText_point;
+                        version_notes_label.Text = language.versionNotesText;
+                        version_notes_label.Location = language.versionNotesText_point;
                     }
                     else if (recover_name == "ST_2_3.0")
                     {
-                        title.BackgroundImage = cn.controller_suc_title_bmp;
-                        title.Location = cn.controller_suc_title_point;
-                        title.Size = cn.controller_suc_title_size;
-                        devices_message.Text = cn.controllerupdatesuc;
-                        devices_message.Location = cn.controllerupdatesuc_point;
-                        now_version_label.Text = cn.VersionLabelText;
-                        now_version_label.Location = cn.VersionLabelText_point;
+                        title.BackgroundImage = language.controller_suc_title_bmp;
+                        title.Location = language.controller_suc_title_point;
+                        title.Size = language.controller_suc_title_size;
+                        devices_message.Text = language.controllerupdatesuc;
+                        devices_message.Location = language.controllerupdatesuc_point;
+                        now_version_label.Text = language.VersionLabelText;
+                        now_version_label.Location = language.VersionLabelText_point;
                         now_version_label.Text += GlobalManagercs.T2PRO_late_controller.ToString("#0.0");
-                        version_notes_label.Text = cn.versionNotesText;
-                        version_notes_label.Location = cn.versionNotesText_point;
+                        version_notes_label.Text = language.versionNotesText;
+                        version_notes_label.Location = language.versionNotesText_point;
                     }
                     else
                     {
@@ -861,66 +861,66 @@ namespace GALDANIA
                 title.Visible = true;
                 warn.Visible = true;
                 exit_btn.Visible = true;
-                warn.BackgroundImage = cn.update_warn_bmp;
-                warn.Location = cn.update_warn_point;
-                warn.Size = cn.update_warn_size;
-                exit_btn.BackgroundImage = cn.exit_btn_bmp;
+                warn.BackgroundImage = language.update_warn_bmp;
+                warn.Location = language.update_warn_point;
+                warn.Size = language.update_warn_size;
+                exit_btn.BackgroundImage = language.exit_btn_bmp;
                 exit_btn.BackgroundImageLayout = ImageLayout.Stretch;
-                exit_btn.Location = cn.exit_btn_point;
-                exit_btn.Size = cn.exit_btn_size;
+                exit_btn.Location = language.exit_btn_point;
+                exit_btn.Size = language.exit_btn_size;
                 switch (GlobalManagercs.DeviceIDST.deviceTypeID)
                 {
                     case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
-                        title.BackgroundImage = cn.hmd_fail_title_bmp;
-                        title.Location = cn.hmd_fail_title_point;
-                        title.Size = cn.hmd_fail_title_size;
-                        devices_message.Text = cn.hmdupdatefail2;
-                        devices_message.Location = cn.hmdupdatefail2_point;
+                        title.BackgroundImage = language.hmd_fail_title_bmp;
+                        title.Location = language.hmd_fail_title_point;
+                        title.Size = language.hmd_fail_title_size;
+                        devices_message.Text = language.hmdupdatefail2;
+                        devices_message.Location = language.hmdupdatefail2_point;
                         break;
                     case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
                     case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
-                        title.BackgroundImage = cn.controller_fail_title_bmp;
-                        title.Location = cn.controller_fail_title_point;
-                        title.Size = cn.controller_fail_title_size;
-                        devices_message.Text = cn.controllerupdatefail2;
-                        devices_message.Location = cn.controllerupdatefail2_point;
+                        title.BackgroundImage = language.controller_fail_title_bmp;
+                        title.Location = language.controller_fail_title_point;
+                        title.Size = language.controller_fail_title_size;
+                        devices_message.Text = language.controllerupdatefail2;
+                        devices_message.Location = language.controllerupdatefail2_point;
                         break;
                     case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
-                        title.BackgroundImage = cn.basestation_fail_title_bmp;
-                        title.Location = cn.basestation_fail_title_point;
-                        title.Size = cn.basestation_fail_title_size;
-                        devices_message.Text = cn.basestationupdatefail2;
-                        devices_message.Location = cn.basestationupdatefail2_point;
+                        title.BackgroundImage = language.basestation_fail_title_bmp;
+                        title.Location = language.basestation_fail_title_point;
+                        title.Size = language.basestation_fail_title_size;
+                        devices_message.Text = language.basestationupdatefail2;
+                        devices_message.Location = language.basestationupdatefail2_point;
                         break;
                     default:
                         if (recover_name == "ST_4_3.0")
                         {
-                            title.BackgroundImage = cn.basestation_fail_title_bmp;
-                            title.Location = cn.basestation_fail_title_point;
-                            title.Size = cn.basestation_fail_title_size;
-                            devices_message.Text = cn.basestationupdatefail2;
-                            devices_message.Location = cn.basestationupdatefail2_point;
-                            now_version_label.Text = cn.VersionLabelText;
+                            title.BackgroundImage = language.basestation_fail_title_bmp;
+                            title.Location = language.basestation_fail_title_point;
+                            title.Size = language.basestation_fail_title_size;
+                            devices_message.Text = language.basestationupdatefail2;
+                            devices_message.Location = language.basestationupdatefail2_point;
+                            now_version_label.Text = language.VersionLabelText;
                             now_version_label.Text += GlobalManagercs.T2PRO_late_basestation.ToString("#0.0");
-                            now_version_label.Location = cn.VersionLabelText_point;
-                            version_notes_label.Text = cn.versionNotesText;
-                            version_notes_label.Location = cn.versionNotesText_point;
+                            now_version_label.Location = language.VersionLabelText_point;
+                            version_notes_label.Text = language.versionNotesText;
+                            version_notes_label.Location = language.versionNotesText_point;
                         }
                         else if (recover_name == "ST_1_3.0")
                         {
-                            title.BackgroundImage = cn.hmd_fail_title_bmp;
-                            title.Location = cn.hmd_fail_title_point;
-                            title.Size = cn.hmd_fail_title_size;
-                            devices_message.Text = cn.hmdupdatefail2;
-                            devices_message.Location = cn.hmdupdatefail2_point;
+                            title.BackgroundImage = language.hmd_fail_title_bmp;
+                            title.Location = language.hmd_fail_title_point;
+                            title.Size = language.hmd_fail_title_size;
+                            devices_message.Text = language.hmdupdatefail2;
+                            devices_message.Location = language.hmdupdatefail2_point;
                         }
                         else if (recover_name == "ST_2_3.0")
                         {
-                            title.BackgroundImage = cn.controller_fail_title_bmp;
-                            title.Location = cn.controller_fail_title_point;
-                            title.Size = cn.controller_fail_title_size;
-                            devices_message.Text = cn.controllerupdatefail2;
-                            devices_message.Location = cn.controllerupdatefail2_point;
+                            title.BackgroundImage = language.controller_fail_title_bmp;
+                            title.Location = language.controller_fail_title_point;
+                            title.Size = language.controller_fail_title_size;
+                            devices_message.Text = language.controllerupdatefail2;
+                            devices_message.Location = language.controllerupdatefail2_point;
                         }
                         break;
                 }
@@ -931,62 +931,62 @@ namespace GALDANIA
                 title.Visible = true;
                 warn.Visible = true;
                 recover_btn.Visible = true;
-                recover_btn.BackgroundImage = cn.recover_btn_bmp;
+                recover_btn.BackgroundImage = language.recover_btn_bmp;
                 recover_btn.BackgroundImageLayout = ImageLayout.Stretch;
-                recover_btn.Location = cn.recover_btn_point;
-                recover_btn.Size = cn.recover_btn_size;
-                warn.BackgroundImage = cn.update_warn_bmp;
-                warn.Location = cn.update_warn_point;
-                warn.Size = cn.update_warn_size;
+                recover_btn.Location = language.recover_btn_point;
+                recover_btn.Size = language.recover_btn_size;
+                warn.BackgroundImage = language.update_warn_bmp;
+                warn.Location = language.update_warn_point;
+                warn.Size = language.update_warn_size;
                 switch (GlobalManagercs.DeviceIDST.deviceTypeID)
                 {
                     case (int)ValrevioDeviceTypeID.ID_DEVICE_HMD:
-                        title.BackgroundImage = cn.hmd_fail_title_bmp;
-                        title.Location = cn.hmd_fail_title_point;
-                        title.Size = cn.hmd_fail_title_size;
-                        devices_message.Text = cn.hmdupdatefail;
-                        devices_message.Location = cn.hmdupdatefail_point;
+                        title.BackgroundImage = language.hmd_fail_title_bmp;
+                        title.Location = language.hmd_fail_title_point;
+                        title.Size = language.hmd_fail_title_size;
+                        devices_message.Text = language.hmdupdatefail;
+                        devices_message.Location = language.hmdupdatefail_point;
                         break;
                     case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_LEFT:
                     case (int)ValrevioDeviceTypeID.ID_DEVICE_HAND_RIGHT:
-                        title.BackgroundImage = cn.controller_fail_title_bmp;
-                        title.Location = cn.controller_fail_title_point;
-                        title.Size = cn.controller_fail_title_size;
-                        devices_message.Text = cn.controllerupdatefail;
-                        devices_message.Location = cn.controllerupdatefail_point;
+                        title.BackgroundImage = language.controller_fail_title_bmp;
+                        title.Location = language.controller_fail_title_point;
+                        title.Size = language.controller_fail_title_size;
+                        devices_message.Text = language.controllerupdatefail;
+                        devices_message.Location = language.controllerupdatefail_point;
                         break;
                     case (int)ValrevioDeviceTypeID.ID_BASE_TYPE:
-                        title.BackgroundImage = cn.basestation_fail_title_bmp;
-                        title.Location = cn.basestation_fail_title_point;
-                        title.Size = cn.basestation_fail_title_size;
-                        devices_message.Text = cn.basestationupdatefail;
-                        devices_message.Location = cn.basestationupdatefail_point;
+                        title.BackgroundImage = language.basestation_fail_title_bmp;
+                        title.Location = language.basestation_fail_title_point;
+                        title.Size = language.basestation_fail_title_size;
+                        devices_message.Text = language.basestationupdatefail;
+                        devices_message.Location = language.basestationupdatefail_point;
                         break;
                     // As on the success screen, an unknown type is resolved through recover_name.
                     default:
                         if (recover_name == "ST_4_3.0")
                         {
-                            title.BackgroundImage = cn.basestation_fail_title_bmp;
-                            title.Location = cn.basestation_fail_title_point;
-                            title.Size = cn.basestation_fail_title_size;
-                            devices_message.Text = cn.basestationupdatefail;
-                            devices_message.Location = cn.basestationupdatefail_point;
+                            title.BackgroundImage = language.basestation_fail_title_bmp;
+                            title.Location = language.basestation_fail_title_point;
+                            title.Size = language.basestation_fail_title_size;
+                            devices_message.Text = language.basestationupdatefail;
+                            devices_message.Location = language.basestationupdatefail_point;
                         }
                         else if (recover_name == "ST_1_3.0")
                         {
-                            title.BackgroundImage = cn.hmd_fail_title_bmp;
-                            title.Location = cn.hmd_fail_title_point;
-                            title.Size = cn.hmd_fail_title_size;
-                            devices_message.Text = cn.hmdupdatefail;
-                            devices_message.Location = cn.hmdupdatefail_point;
+                            title.BackgroundImage = language.hmd_fail_title_bmp;
+                            title.Location = language.hmd_fail_title_point;
+                            title.Size = language.hmd_fail_title_size;
+                            devices_message.Text = language.hmdupdatefail;
+                            devices_message.Location = language.hmdupdatefail_point;
                         }
                         else if (recover_name == "ST_2_3.0")
                         {
-                            title.BackgroundImage = cn.controller_fail_title_bmp;
-                            title.Location = cn.controller_fail_title_point;
-                            title.Size = cn.controller_fail_title_size;
-                            devices_message.Text = cn.controllerupdatefail;
-                            devices_message.Location = cn.controllerupdatefail_point;
+                            title.BackgroundImage = language.controller_fail_title_bmp;
+                            title.Location = language.controller_fail_title_point;
+                            title.Size = language.controller_fail_title_size;
+                            devices_message.Text = language.controllerupdatefail;
+                            devices_message.Location = language.controllerupdatefail_point;
                         }
                         else
                         {
@@ -1006,16 +1006,16 @@ namespace GALDANIA
             title.Visible = true;
             warn.Visible = true;
             recover_sure_btn.Visible = true;
-            title.BackgroundImage = cn.recover_title_bmp;
-            title.Location = cn.recover_title_point;
-            title.Size = cn.recover_title_size;
-            warn.BackgroundImage = cn.recover_warn_bmp;
-            warn.Location = cn.recover_warn_point;
-            warn.Size = cn.recover_warn_size;
-            recover_sure_btn.BackgroundImage = cn.sure_btn_bmp;
+            title.BackgroundImage = language.recover_title_bmp;
+            title.Location = language.recover_title_point;
+            title.Size = language.recover_title_size;
+            warn.BackgroundImage = language.recover_warn_bmp;
+            warn.Location = language.recover_warn_point;
+            warn.Size = language.recover_warn_size;
+            recover_sure_btn.BackgroundImage = language.sure_btn_bmp;
             recover_sure_btn.BackgroundImageLayout = ImageLayout.Stretch;
-            recover_sure_btn.Location = cn.sure_btn_point;
-            recover_sure_btn.Size = cn.sure_btn_size;
+            recover_sure_btn.Location = language.sure_btn_point;
+            recover_sure_btn.Size = language.sure_btn_size;
         }
 
         /// <summary>
@@ -1028,21 +1028,21 @@ namespace GALDANIA
             basestation_btn.Visible = true;
             hmd_btn.Visible = true;
             controller_btn.Visible = true;
-            title.BackgroundImage = cn.recover_select_title_bmp;
-            title.Location = cn.recover_select_title_point;
-            title.Size = cn.recover_select_title_size;
-            basestation_btn.BackgroundImage = cn.basestation_btn_bmp;
+            title.BackgroundImage = language.recover_select_title_bmp;
+            title.Location = language.recover_select_title_point;
+            title.Size = language.recover_select_title_size;
+            basestation_btn.BackgroundImage = language.basestation_btn_bmp;
             basestation_btn.BackgroundImageLayout = ImageLayout.Stretch;
-            basestation_btn.Location = cn.basestation_btn_point;
-            basestation_btn.Size = cn.basestation_btn_size;
-            controller_btn.BackgroundImage = cn.controller_btn_bmp;
+            basestation_btn.Location = language.basestation_btn_point;
+            basestation_btn.Size = language.basestation_btn_size;
+            controller_btn.BackgroundImage = language.controller_btn_bmp;
             controller_btn.BackgroundImageLayout = ImageLayout.Stretch;
-            controller_btn.Location = cn.controller_btn_point;
-            controller_btn.Size = cn.controller_btn_size;
-            hmd_btn.BackgroundImage = cn.hmd_btn_bmp;
+            controller_btn.Location = language.controller_btn_point;
+            controller_btn.Size = language.controller_btn_size;
+            hmd_btn.BackgroundImage = language.hmd_btn_bmp;
             hmd_btn.BackgroundImageLayout = ImageLayout.Stretch;
-            hmd_btn.Location = cn.hmd_btn_point;
-            hmd_btn.Size = cn.hmd_btn_size;
+            hmd_btn.Location = language.hmd_btn_point;
+            hmd_btn.Size = language.hmd_btn_size;
         }
 
         /// <summary>
@@ -1051,28 +1051,28 @@ namespace GALDANIA
         private void SetBaseStation()
         {
             basestation_guid.Visible = true;
-            basestation_guid.Image = cn.recover_basestation_guid_bmp;
+            basestation_guid.Image = language.recover_basestation_guid_bmp;
             basestation_guid.SizeMode = PictureBoxSizeMode.StretchImage;
-            basestation_guid.Location = cn.recover_basestation_guid_point;
-            basestation_guid.Size = cn.recover_basestation_guid_size;
+            basestation_guid.Location = language.recover_basestation_guid_point;
+            basestation_guid.Size = language.recover_basestation_guid_size;
         }
 
         private void SetHmd()
         {
             hmd_guid.Visible = true;
-            hmd_guid.Image = cn.recover_hmd_guid_bmp;
+            hmd_guid.Image = language.recover_hmd_guid_bmp;
             hmd_guid.SizeMode = PictureBoxSizeMode.StretchImage;
-            hmd_guid.Location = cn.recover_hmd_guid_point;
-            hmd_guid.Size = cn.recover_hmd_guid_size;
+            hmd_guid.Location = language.recover_hmd_guid_point;
+            hmd_guid.Size = language.recover_hmd_guid_size;
         }
 
         private void SetController()
         {
             controller_guid.Visible = true;
-            controller_guid.Image = cn.recover_controller_guid_bmp;
+            controller_guid.Image = language.recover_controller_guid_bmp;
             controller_guid.SizeMode = PictureBoxSizeMode.StretchImage;
-            controller_guid.Location = cn.recover_controller_guid_point;
-            controller_guid.Size = cn.recover_controller_guid_size;
+            controller_guid.Location = language.recover_controller_guid_point;
+            controller_guid.Size = language.recover_controller_guid_size;
         }
 
         /// <summary>
@@ -1084,13 +1084,13 @@ namespace GALDANIA
         {
             title.Visible = true;
             gif.Visible = true;
-            title.BackgroundImage = cn.recovering_title_bmp;
-            title.Location = cn.recovering_title_point;
-            title.Size = cn.recovering_title_size;
-            gif.Image = cn.recovering_bmp;
+            title.BackgroundImage = language.recovering_title_bmp;
+            title.Location = language.recovering_title_point;
+            title.Size = language.recovering_title_size;
+            gif.Image = language.recovering_bmp;
             gif.BackColor = Color.Transparent;
-            gif.Location = cn.recovering_point;
-            gif.Size = cn.recovering_size;
+            gif.Location = language.recovering_point;
+            gif.Size = language.recovering_size;
             issecond = false;
             finish = false;
             updateUseTime = 0;
@@ -1126,13 +1126,13 @@ namespace GALDANIA
         {
             title.Visible = true;
             gif.Visible = true;
-            title.BackgroundImage = cn.recovertoupdate_title_bmp;
-            title.Location = cn.recovertoupdate_title_point;
-            title.Size = cn.recovertoupdate_title_size;
-            gif.Image = cn.recovertoupdating_bmp;
+            title.BackgroundImage = language.recovertoupdate_title_bmp;
+            title.Location = language.recovertoupdate_title_point;
+            title.Size = language.recovertoupdate_title_size;
+            gif.Image = language.recovertoupdating_bmp;
             gif.BackColor = Color.Transparent;
-            gif.Location = cn.recovertoupdating_point;
-            gif.Size = cn.recovertoupdating_size;
+            gif.Location = language.recovertoupdating_point;
+            gif.Size = language.recovertoupdating_size;
         }
 
         #region 按钮1 回到初始化界面
@@ -1164,7 +1164,7 @@ namespace GALDANIA
 
         private void home_btn_MouseDown(object sender, MouseEventArgs e)
         {
-            home_btn.BackgroundImage = cn.init_btn_down_bmp;
+            home_btn.BackgroundImage = language.init_btn_down_bmp;
         }
         #endregion
 
@@ -1176,7 +1176,7 @@ namespace GALDANIA
 
         private void init_agree_btn_MouseDown(object sender, MouseEventArgs e)
         {
-            init_agree_btn.BackgroundImage = cn.init_btn_down_bmp;
+            init_agree_btn.BackgroundImage = language.init_btn_down_bmp;
         }
         #endregion
 
@@ -1191,12 +1191,12 @@ namespace GALDANIA
         #region 4 更新已连接设备
         private void update_finish_MouseDown(object sender, MouseEventArgs e)
         {
-            update_finish.BackgroundImage = cn.update_finish_btn_down_bmp;
+            update_finish.BackgroundImage = language.update_finish_btn_down_bmp;
         }
 
         private void update_start_MouseDown(object sender, MouseEventArgs e)
         {
-            update_start.BackgroundImage = cn.update_start_btn_down_bmp;
+            update_start.BackgroundImage = language.update_start_btn_down_bmp;
         }
 
         /// <summary>
@@ -1255,12 +1255,12 @@ namespace GALDANIA
 
         private void exit_btn_MouseDown(object sender, MouseEventArgs e)
         {
-            exit_btn.BackgroundImage = cn.exit_btn_down_bmp;
+            exit_btn.BackgroundImage = language.exit_btn_down_bmp;
         }
 
         private void recover_btn_MouseDown(object sender, MouseEventArgs e)
         {
-            recover_btn.BackgroundImage = cn.recover_btn_down_bmp;
+            recover_btn.BackgroundImage = language.recover_btn_down_bmp;
         }
         #endregion
 
@@ -1281,7 +1281,7 @@ namespace GALDANIA
 
         private void recover_sure_btn_MouseDown(object sender, MouseEventArgs e)
         {
-            recover_sure_btn.BackgroundImage = cn.sure_btn_down_bmp;
+            recover_sure_btn.BackgroundImage = language.sure_btn_down_bmp;
         }
         #endregion
 

@@ -48,9 +48,9 @@ namespace GALDANIA.Tests
             Form = (Form1)Application.OpenForms[0];
             // Mono can run an Invoke while Form1_Load is still placing controls, so this waits for
             // its last step: the home page's Start button at its full size.
-            FieldInfo cn = typeof(Form1).GetField("cn", BindingFlags.NonPublic | BindingFlags.Instance);
-            WaitFor(() => Form.IsHandleCreated && Read(() => cn.GetValue(Form) is Language config && Control("home_btn").Size == config.init_btn_size));
-            Language = (Language)cn.GetValue(Form);
+            FieldInfo languageField = typeof(Form1).GetField("language", BindingFlags.NonPublic | BindingFlags.Instance);
+            WaitFor(() => Form.IsHandleCreated && Read(() => languageField.GetValue(Form) is Language config && Control("home_btn").Size == config.init_btn_size));
+            Language = (Language)languageField.GetValue(Form);
         }
 
         public static string Log
