@@ -42,7 +42,7 @@ namespace MelbeTro.Dialogs
             Process.Start("https://riftcat.com/vridge");
         }
         // btn打开软件
-        string RiftCatExeName = ".exe";
+        string StrExeName = ".exe";
 
         /// <summary>
         /// A selection is used only if it contains ".exe". On success the path is stored, the app
@@ -57,7 +57,7 @@ namespace MelbeTro.Dialogs
             if( ret == System.Windows.Forms.DialogResult.OK )
             {
                 string exePath = dlg.FileName;
-                if( exePath.Contains( RiftCatExeName ) )
+                if( exePath.Contains( StrExeName ) )
                 {
                     TheApp.TheConfig.SetRiftCatPath(exePath);
                     TheApp.TheMainPage.RunTheRiftCat();

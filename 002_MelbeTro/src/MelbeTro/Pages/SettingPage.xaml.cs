@@ -196,7 +196,7 @@ namespace MelbeTro.Pages
         }
 
         // 选择
-        string RiftCatExeName = ".exe";
+        string StrExeName = ".exe";
         /// <summary>
         /// A path is accepted only if it contains ".exe" anywhere, not only at the end.
         /// AppConfig.SetRiftCatPath also requires that the file exists, and it updates this page's
@@ -211,7 +211,7 @@ namespace MelbeTro.Pages
             if( ret == System.Windows.Forms.DialogResult.OK )
             {
                 string exePath = dlg.FileName;
-                if( exePath.Contains( RiftCatExeName ) )
+                if( exePath.Contains( StrExeName ) )
                 {
                     TheApp.TheConfig.SetRiftCatPath(exePath);
                 }
