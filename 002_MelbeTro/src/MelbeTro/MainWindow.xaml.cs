@@ -12,11 +12,6 @@ using System.Windows.Media;
 
 namespace MelbeTro
 {
-    using System;
-    using System.Runtime.InteropServices;
-    using System.Windows;
-    using System.Windows.Media;
-
     class NativeInterfaces
     {
         [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall)]
@@ -32,7 +27,7 @@ namespace MelbeTro
 
             var accent = new AccentPolicy();
             accent.AccentState = AccentState.ACCENT_ENABLE_BLURBEHIND;
-            accent.GradientColor = Convert.ToInt32(((uint)255) );
+            accent.GradientColor = 255;
 
             accent.AccentFlags = 0;
 

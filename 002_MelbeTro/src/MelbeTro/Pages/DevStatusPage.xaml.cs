@@ -37,7 +37,7 @@ namespace MelbeTro.Pages
         {
             this.ClearConnectStatus();
 
-            switch ((EValrevioDeviceType)deviceType)
+            switch (deviceType)
             {
                 case EValrevioDeviceType.eHmd:
                     SetLabelConnectImg(this.LabelHmd);
@@ -116,9 +116,7 @@ namespace MelbeTro.Pages
                 return;
             }
 
-            float txt = battry / 2.0f;
-            var t = txt.ToString() + "h";
-            theLabel.Content = t;
+            theLabel.Content = (battry / 2.0f).ToString() + "h";
         }
     }
 }

@@ -172,9 +172,9 @@ namespace MelbeTro.Pages
         /// </summary>
         public void UpdateMsgList()
         {
-            this.Dispatcher.Invoke((Action)(() => {
+            this.Dispatcher.Invoke(() => {
                 UpdateMsgListImp();
-            }));            
+            });            
         }
 
         public void UpdateMsgListImp()
