@@ -12,7 +12,7 @@ namespace GALDANIA
         static object locker = new object();
         private static string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/OBTAVEX/FirmwareUpdatelog.txt";
 
-        public static void writelog(string classname)//写日志文件方法
+        public static void writelog(string message)//写日志文件方法
         {
             lock (locker)
             {
@@ -33,7 +33,7 @@ namespace GALDANIA
                 // immediately.
                 using (StreamWriter stream = File.AppendText(path))
                 {
-                    stream.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "：" + classname);
+                    stream.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "：" + message);
                     stream.Close();
                 }
             }
