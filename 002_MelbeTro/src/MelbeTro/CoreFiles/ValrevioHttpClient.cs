@@ -72,8 +72,8 @@ namespace MelbeTro.CoreFiles
 
             try
             {
-                string RegistorUrl = "message/findMessageList";
-                using (HttpResponseMessage response = await client.PostAsync(RegistorUrl, PostContent))
+                string MsgListUrl = "message/findMessageList";
+                using (HttpResponseMessage response = await client.PostAsync(MsgListUrl, PostContent))
                 {
                     // A non-success status throws here and ends up in the catch, so the caller
                     // sees an empty string rather than an error.
